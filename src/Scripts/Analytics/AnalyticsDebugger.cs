@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AnalyticsDebugger : MonoBehaviour {
+
+    void Awake()
+    {
+        AnalyticsManager.SetDebugging(true);
+    }
+}

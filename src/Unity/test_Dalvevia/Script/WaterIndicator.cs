@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WaterIndicator : MonoBehaviour
+{
+    public GameObject _indicatorGO;
+    public Text _label;
+
+    public int _charges = 5;
+    int _chargesLeft = 5;
+
+    // Use this for initialization
+    void Start ()
+    {
+        _indicatorGO.SetActive(true);
+        UpdateLabel();
+    }
+
+    public void SpendCharge()
+    {
+        _chargesLeft--;
+        UpdateLabel();
+    }
+
+    void UpdateLabel()
+    {
+        _label.text = _chargesLeft + "/" + _charges;
+    }
+}
