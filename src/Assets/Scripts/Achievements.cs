@@ -65,7 +65,7 @@ public class Achievements : MonoBehaviour
     void Compare()
     {
         //pick the right achievement progress from playerprefs. 0 = not done, 1 = done but not claimed, 2 = done and claimed
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < achievements.Count; i++)
         {
             achievements[i].achievementState = PlayerPrefs.GetInt("Achievement" + achievements[i].name);
         }

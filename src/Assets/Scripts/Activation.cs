@@ -11,26 +11,32 @@ public class Activation : MonoBehaviour
     public bool onDestroy = false;
 
 	void Start () {
-	
+		if (start) Activate();
 	}
 
     void OnEnable()
     {
-   
+        if (onEnable) Activate();
     }
 
     void OnDisable()
     {
-        
+        if (onDisable) Activate();
     }
 
-    void OnAwake()
+    void Awake()
     {
-        
+        if (onAwake) Activate();
     }
 
     void OnDestroy()
     {
-        
+        if (onDestroy) Activate();
+    }
+
+    void Activate()
+    {
+        foreach (GameObject g in gameObjects)
+            g.SetActive(true);
     }
 }

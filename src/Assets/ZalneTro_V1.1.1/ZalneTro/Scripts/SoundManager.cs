@@ -138,5 +138,6 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	public void CheckPoint(){
+		checkPoint.Play();
 	}
 }

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace WelbeVel.LoadingScreen
+{
+    public class LoadingScreen : MonoBehaviour
+    {
+        public void Load(string sceneName)
+        {
+            gameObject.SetActive(true);
+            SceneManager.LoadScene(sceneName);
+        }
+    }
+}

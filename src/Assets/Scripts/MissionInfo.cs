@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class MissionInfo
+{
+    public int _id;
+}

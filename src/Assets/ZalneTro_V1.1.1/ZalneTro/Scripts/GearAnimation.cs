@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GearAnimation : MonoBehaviour {
+
+	public GameObject wheels;			//the wheels the gear shows and hides
+}

@@ -1,0 +1,5 @@
+public enum MissionResult
+{
+    Failed,
+    Succeeded
+}

@@ -1,0 +1,7 @@
+public class CargoTrigger : BadWaypoints
+{
+    public new void RaiseEvent()
+    {
+        base.RaiseEvent();
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Unity's engine: UnityEngine.Analytics. The analytics service is not rebuilt; it logs each event it receives.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Analytics
+{
+    public static class Analytics
+    {
+        public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            Debug.Log("Analytics.CustomEvent: " + customEventName + " " + string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value)));
+        }
+    }
+}
