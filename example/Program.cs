@@ -36,7 +36,7 @@ static class Program
         manager.CurrentMission = 1;
         manager.CurrentMissionInfo = managerObject.GetComponent<MissionInfoManager>()._missionInfos[1];
         manager.PlayMission();
-        Console.WriteLine("PlayMission loaded scene: " + SceneManager.GetActiveScene().name);
+        Console.WriteLine("PlayMission loaded scene: {0}, GameManager kept: {1}", SceneManager.GetActiveScene().name, (bool)manager);
 
         // Game scene.
         GameObject airplane = new GameObject("Airplane") { tag = "Player" };

@@ -47,6 +47,7 @@ namespace UnityEngine
             Time.frameCount++;
             float scaled = deltaTime * Time.timeScale;
             Time._time += scaled;
+            DestroyPending();
 
             foreach (MonoBehaviour behaviour in Live())
             {
@@ -70,7 +71,13 @@ namespace UnityEngine
             _coroutines.RemoveAll(c => c._done);
 
             Broadcast("LateUpdate");
+            DestroyPending();
+            Input._keyUp = KeyCode.None;
+        }
 
+        // Objects destroyed outside a frame, as in Awake at a scene load, are gone before the next frame starts them.
+        static void DestroyPending()
+        {
             foreach (Object obj in _pendingDestroy.ToList())
             {
                 GameObject go = obj as GameObject;
@@ -80,7 +87,6 @@ namespace UnityEngine
                     ((Component)obj).DestroyNow(((Component)obj).gameObject.activeInHierarchy);
             }
             _pendingDestroy.Clear();
-            Input._keyUp = KeyCode.None;
         }
 
         public static void Run(float seconds, float deltaTime = 0.02f)
