@@ -155,6 +155,7 @@ public class SceneTests : HostTest
 			Frame();
 			Thread.Sleep(10);
 		}
+		Assert.True(request.IsCompleted);
 		HttpListenerRequest sent = request.Result.Request;
 		request.Result.Response.Close();
 		Assert.Equal("/androidpush.php", sent.Url.AbsolutePath);
