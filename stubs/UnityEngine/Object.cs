@@ -28,8 +28,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return GameObject._all.Where(g => !g._destroyed && g.activeInHierarchy)
-                .SelectMany(g => g._components.OfType<T>().Where(c => !c._destroyed)).ToArray();
+            return GameObject._all.Where(g => g.activeInHierarchy).SelectMany(g => g._components.OfType<T>()).ToArray();
         }
     }
 
@@ -65,7 +64,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() { return _components.Where(c => !c._destroyed).OfType<T>().FirstOrDefault(); }
+        public T GetComponent<T>() { return _components.OfType<T>().FirstOrDefault(); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 
         public void SetActive(bool value)
@@ -98,8 +97,8 @@ namespace UnityEngine
                 behaviour.Send(methodName, value);
         }
 
-        public static GameObject Find(string name) { return _all.FirstOrDefault(g => !g._destroyed && g.activeInHierarchy && g.name == name); }
-        public static GameObject FindWithTag(string tag) { return _all.FirstOrDefault(g => !g._destroyed && g.activeInHierarchy && g.tag == tag); }
+        public static GameObject Find(string name) { return _all.FirstOrDefault(g => g.activeInHierarchy && g.name == name); }
+        public static GameObject FindWithTag(string tag) { return _all.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         internal void DestroyNow()
@@ -153,7 +152,7 @@ namespace UnityEngine
         {
             if (!t.gameObject.activeInHierarchy)
                 return;
-            found.AddRange(t.gameObject._components.Where(c => !c._destroyed).OfType<T>());
+            found.AddRange(t.gameObject._components.OfType<T>());
             foreach (Transform child in t._children)
                 Collect(child, found);
         }
