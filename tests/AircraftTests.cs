@@ -70,22 +70,24 @@ public class AircraftTests : HostTest
 	{
 		BuildAirplane(a => a.gameObject.AddComponent<CrashDetector>());
 		GameObject ground = new GameObject("Ground");
-		_aircraft.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = ground.AddComponent<BoxCollider>() });
+		Collision hit = new Collision { contacts = new[] { new ContactPoint { thisCollider = _aircraft.gameObject.AddComponent<SphereCollider>() } } };
+		_aircraft.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.True(_aircraft.IsGrounded);
 		Assert.False(_aircraft.IsCrashed);
 		_aircraft.gameObject.SendMessage("OnCollisionExit", null);
 		Assert.False(_aircraft.IsGrounded);
-		_aircraft.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = _aircraft.GetComponent<BoxCollider>() });
+		hit.contacts[0].thisCollider = _aircraft.GetComponent<BoxCollider>();
+		_aircraft.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.True(_aircraft.IsCrashed);
 
 		_aircraft.IsCrashed = false;
 		_aircraft.GetComponent<CrashDetector>().enabled = false;
-		_aircraft.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = _aircraft.GetComponent<BoxCollider>() });
+		_aircraft.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.False(_aircraft.IsCrashed);
 
 		CrashDetector1 wing = Make<CrashDetector1>("Wing", null, _aircraft.gameObject);
 		Frame();
-		wing.gameObject.SendMessage("OnTriggerEnter", ground.GetComponent<BoxCollider>());
+		wing.gameObject.SendMessage("OnTriggerEnter", ground.AddComponent<BoxCollider>());
 		Assert.True(_aircraft.IsCrashed);
 	}
 

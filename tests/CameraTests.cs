@@ -40,7 +40,9 @@ public class CameraTests : HostTest
 		target.position = new Vector3(1, 2, 3);
 		Frame();
 		Near(target.position, orbit.transform.position);
-		Assert.Contains("werkt", Logged(() => orbit.OnDrag((BaseEventData)new PointerEventData())));
+		orbit.OnBeginDrag(null);
+		Assert.Contains("werkt", Logged(() => orbit.OnDrag((BaseEventData)new PointerEventData { position = new Vector2(-540, 0) })));
+		Near(Quaternion.Euler(0, 179, 0) * Vector3.forward, orbit.transform.forward);
 	}
 
 	[Fact]
@@ -70,6 +72,7 @@ public class CameraTests : HostTest
 		Frame();
 		touch.OnPointerDown(new PointerEventData());
 		touch.OnDrag(new PointerEventData { delta = new Vector2(10, 0) });
+		Frame();
 		Frame();
 		Assert.False(auto.enabled);
 		Near(Quaternion.Euler(0, 2, 0) * Vector3.forward, auto.transform.forward);

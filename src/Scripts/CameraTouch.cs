@@ -45,6 +45,7 @@ public class CameraTouch : MonoBehaviour, IDragHandler, IPointerDownHandler, IPo
 		var inverseDir = Quaternion.Inverse( Quaternion.Euler(xAngle, -delta.x, 0));
 
 		CamTarget.transform.rotation *= inverseDir;
+		delta = Vector2.zero;
     }
 
     public void OnDrag(PointerEventData eventData)

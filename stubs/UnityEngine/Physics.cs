@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): plain physics. Contacts are not detected: the host sends
-// OnTriggerEnter, OnCollisionEnter and OnCollisionExit; raycasts meet the scene's enabled box colliders.
+// OnTriggerEnter, OnCollisionEnter (its contacts name the own collider) and OnCollisionExit; raycasts meet
+// the scene's enabled box colliders.
 namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -57,9 +58,14 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
+    public struct ContactPoint
+    {
+        public Collider thisCollider;
+    }
+
     public class Collision
     {
-        public Collider collider;
+        public ContactPoint[] contacts;
     }
 
     public class Joint : Component

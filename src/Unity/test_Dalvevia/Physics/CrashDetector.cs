@@ -11,7 +11,7 @@ public class CrashDetector : MonoBehaviour
 	
 	void OnCollisionEnter(Collision collision)
 	{
-		if(collision.collider == GetComponent<BoxCollider>() && enabled)
+		if(collision.contacts[0].thisCollider == GetComponent<BoxCollider>() && enabled)
 		{
 			_aircraft.IsCrashed = true;
 		}

@@ -39,6 +39,7 @@ public class OrbitCamera : MonoBehaviour, IDragHandler
     public void OnBeginDrag(BaseEventData evt)
     {
         isDragging = true;
+        _initialRot = transform.rotation;
     }
 
     public void OnDrag(BaseEventData evt)
@@ -52,6 +53,7 @@ public class OrbitCamera : MonoBehaviour, IDragHandler
 
         delta.x = Mathf.Lerp(-_maxAngle, _maxAngle, delta.x);
         delta.y = Mathf.Lerp(-_maxAngle, _maxAngle, delta.y);
+        transform.rotation = _initialRot * Quaternion.Euler(-delta.y, delta.x, 0);
     }
 
     public void OnEndDrag(BaseEventData evt)
