@@ -11,8 +11,8 @@ public class PauseButton : MonoBehaviour
         FindObjectOfType<GameManager>().PauseGame();
         _pauseScreen.SetActive(true);
     }
-	public void BlockRay(bool ean)
+	public void BlockRay(bool blocks)
 	{
-		canvasGroup.blocksRaycasts = ean;
+		canvasGroup.blocksRaycasts = blocks;
 	}
 }
