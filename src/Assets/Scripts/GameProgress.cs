@@ -84,7 +84,7 @@ public class GameProgress : MonoBehaviour
 	{
 		if (_initOK)
 			return;
-		_stars = new bool[105 * 3];
+		_stars = new bool[_missions * _starsPerMission];
 		_gold.Add (PlayerPrefsHelper.GetGold ());
 		_gold.AmountChanged += OnGoldChange;
 
