@@ -16,7 +16,6 @@ public class Airbrake : MonoBehaviour
     }
     void FixedUpdate()
     {
-        float powerOfThrottle = Mathf.Clamp01(_aircraft.Throttle);
         _rigidbody.drag = Mathf.Lerp(_maxDrag, _minDrag, _aircraft.Throttle);
         if (_aircraft.LandingGears > 0.5f)
         {
