@@ -158,11 +158,10 @@ public class AchievementTests : HostTest
 		Assert.Equal(2, _achievements.achievements[12].achievementState);
 		PlayerPrefs.SetInt("AchievementA0", 2);
 
-		string log = Logged(_achievements.OnLevelComplete);
+		_achievements.OnLevelComplete();
 		Assert.Equal(2, Saved(0));
-		Assert.Equal(1, Saved(1));
+		Assert.Equal(0, Saved(1));
 		Assert.Equal(0, Saved(2));
-		Assert.Contains("Analytics.CustomEvent: Achievement action=Finished", log);
 
 		GameProgress progress = GameObject.Find("GameManager").GetComponent<GameProgress>();
 		for (int plane = 1; plane < 4; plane++)
@@ -173,8 +172,9 @@ public class AchievementTests : HostTest
 		progress.UnlockPlane(4);
 		_achievements.OnBuyAircraft();
 		Assert.Equal(1, Saved(7));
-		_achievements.OnDeath();
+		string log = Logged(_achievements.OnDeath);
 		Assert.Equal(1, Saved(19));
+		Assert.Contains("Analytics.CustomEvent: Achievement action=Finished", log);
 
 		_body.velocity = new Vector3(0, -140, 0);
 		Frame();

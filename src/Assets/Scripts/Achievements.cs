@@ -82,7 +82,7 @@ public class Achievements : MonoBehaviour
             SetAchievementCompleted(0);
         }
 
-        if (achievements[1].achievementState == 0)
+        if (achievements[1].achievementState == 0 && achievements.TrueForAll(a => a == achievements[1] || a.achievementState != 0))
         {//all achievements
             achievements[1].achievementState = 1;
             SetAchievementCompleted(1);
