@@ -245,7 +245,7 @@ public class SoundTests : HostTest
 		Assert.True(_sound.gearStart.isPlaying && !_sound.gearMiddle.isPlaying);
 		Frames(1.1f);
 		Assert.True(_sound.gearMiddle.isPlaying && !_sound.gearEnd.isPlaying);
-		Frames(2);
+		Frames(3);
 		Assert.True(_sound.gearEnd.isPlaying);
 
 		_sound.CheckPoint();

@@ -76,13 +76,16 @@ public class SoundManager : MonoBehaviour {
 				
 				gearMiddle.pitch-= 1*Time.deltaTime;
 				
-				if(gearMiddle.pitch < 0)			//if pitch is under zero, stop the audio
+				if(gearMiddle.pitch < 0){			//if pitch is under zero, stop the audio
 					gearMiddle.Stop();
+					gearMiddle.pitch = 1;
+					gearMiddle.volume = gearStart.volume;
 				
 
-				gearEnd.Play();					//play end sound
+					gearEnd.Play();					//play end sound
 				
-				gear = false;					//make sure we don't use this again until next click
+					gear = false;					//make sure we don't use this again until next click
+				}
 			}
 		}
 		
