@@ -111,11 +111,13 @@ public class RoundBoxCollider : MonoBehaviour {
 			boxes[1].enabled = false;
 			boxes[2].enabled = false;
 			box.enabled = true;						//enable basic collider
+			sphere.enabled = false;
 		}else if(transform.lossyScale.x <= curveRadius*2 || transform.lossyScale.y <= curveRadius*2 || transform.lossyScale.z <= curveRadius*2){  //if curve
 			boxes[0].enabled = false;				//disable simetrical colliders
 			boxes[1].enabled = false;
 			boxes[2].enabled = false;
 			sphere.enabled = true;					//enable sphere collider
+			box.enabled = false;
 		}else if(boxes[0].enabled == false){					//else, enable curved box colliders (3 simetyrical colliders)
 			boxes[0].enabled = true;
 			boxes[1].enabled = true;
