@@ -12,13 +12,15 @@ public class WaterIndicator : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
+        _chargesLeft = _charges;
         _indicatorGO.SetActive(true);
         UpdateLabel();
     }
 
     public void SpendCharge()
     {
-        _chargesLeft--;
+        if (_chargesLeft > 0)
+            _chargesLeft--;
         UpdateLabel();
     }
 
