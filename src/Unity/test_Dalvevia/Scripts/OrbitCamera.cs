@@ -27,7 +27,9 @@ public class OrbitCamera : MonoBehaviour, IDragHandler
     {
         if (AutoTargetPlayer)
         {
-            Target = GameObject.FindGameObjectWithTag("Player").transform;
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player != null)
+                Target = player.transform;
         }
     }
 
